@@ -1,0 +1,9 @@
+namespace Plugin.Extension
+{
+    public enum DeliveryOrderStatus
+    {
+        None,
+        Pending,
+        Overdue
+    }
+}
