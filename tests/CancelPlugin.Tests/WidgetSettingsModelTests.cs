@@ -1,0 +1,31 @@
+using CancelPlugin.App;
+using Plugin.Extension;
+using System.IO;
+using Xunit;
+
+namespace CancelPlugin.Tests
+{
+    public class WidgetSettingsModelTests
+    {
+        [Fact]
+        public void SavedSettingsAreLoadedAndGoIntoHandedOutObject()
+        {
+            var path = Path.GetRandomFileName();
+            var model = new WidgetSettingsModel(path);
+            var settings = model.Settings;
+
+            Assert.True(model.Save(new PluginSettingsDto { MinutesToChangeStatus = 7, OtherSource = "Other" }));
+            Assert.Equal(7, settings.MinutesToChangeStatus);
+            Assert.Equal("Other", new WidgetSettingsModel(path).Settings.OtherSource);
+        }
+
+        [Fact]
+        public void SaveThatCannotWriteReturnsFalseAndKeepsSettings()
+        {
+            var model = new WidgetSettingsModel(Path.Combine("missing", "settings.xml"));
+
+            Assert.False(model.Save(new PluginSettingsDto { MinutesToChangeStatus = 7 }));
+            Assert.Equal(0, model.Settings.MinutesToChangeStatus);
+        }
+    }
+}
