@@ -10,6 +10,7 @@ namespace CancelPlugin.App
         public WidgetSettingsModel(string path)
         {
             _path = path;
+            Settings = new PluginSettingsDto();
 
             if (File.Exists(path))
             {
@@ -17,10 +18,6 @@ namespace CancelPlugin.App
                 {
                     Settings = (PluginSettingsDto)_serializer.Deserialize(stream);
                 }
-            }
-            else
-            {
-                Settings = new PluginSettingsDto();
             }
         }
 

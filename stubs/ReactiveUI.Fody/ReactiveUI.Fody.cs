@@ -1,4 +1,4 @@
-// Заглушка пакета ReactiveUI.Fody (нет в реестре): [Reactive] и ткач Fody к нему.
+// Заглушка ReactiveUI.Fody (нет в реестре): [Reactive] и ткач Fody.
 using Fody;
 using Mono.Cecil;
 using Mono.Cecil.Cil;
@@ -19,7 +19,7 @@ public class ModuleWeaver : BaseModuleWeaver
     {
         var raise = ModuleDefinition.ImportReference(FindTypeDefinition("ReactiveUI.IReactiveObjectExtensions").Methods.Single(m => m.Name == "RaiseAndSetIfChanged"));
         var properties = ModuleDefinition.GetTypes().SelectMany(t => t.Properties)
-            .Where(p => p.CustomAttributes.Any(a => a.AttributeType.FullName == "ReactiveUI.Fody.Helpers.ReactiveAttribute"));
+            .Where(p => p.CustomAttributes.Any(a => a.AttributeType.Name == "ReactiveAttribute"));
         foreach (var property in properties)
         {
             var field = (FieldReference)property.GetMethod.Body.Instructions.Single(i => i.OpCode == OpCodes.Ldfld).Operand;

@@ -1,4 +1,4 @@
-// Заглушка API плагинов iikoFront: настоящий API поставляет только сам фронт.
+// Заглушка API плагинов iikoFront: его дает только фронт.
 using Resto.Front.Api.Data.Orders;
 using Resto.Front.Api.Data.View;
 using Resto.Front.Api.UI;

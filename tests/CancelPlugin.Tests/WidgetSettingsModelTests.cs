@@ -8,7 +8,7 @@ namespace CancelPlugin.Tests
     public class WidgetSettingsModelTests
     {
         [Fact]
-        public void SavedSettingsAreLoadedAndGoIntoHandedOutObject()
+        public void SavedSettingsAreLoadedAndFailedSaveKeepsThem()
         {
             var path = Path.GetRandomFileName();
             var model = new WidgetSettingsModel(path);
@@ -17,13 +17,8 @@ namespace CancelPlugin.Tests
             Assert.True(model.Save(new PluginSettingsDto { MinutesToChangeStatus = 7, OtherSource = "Other" }));
             Assert.Equal(7, settings.MinutesToChangeStatus);
             Assert.Equal("Other", new WidgetSettingsModel(path).Settings.OtherSource);
-        }
 
-        [Fact]
-        public void SaveThatCannotWriteReturnsFalseAndKeepsSettings()
-        {
-            var model = new WidgetSettingsModel(Path.Combine("missing", "settings.xml"));
-
+            model = new WidgetSettingsModel(Path.Combine("missing", path));
             Assert.False(model.Save(new PluginSettingsDto { MinutesToChangeStatus = 7 }));
             Assert.Equal(0, model.Settings.MinutesToChangeStatus);
         }
