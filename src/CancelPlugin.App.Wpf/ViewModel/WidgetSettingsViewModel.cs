@@ -124,8 +124,8 @@ namespace CancelPlugin.App.Wpf.ViewModel
         [Reactive]
         public WindowState WindowState { get; set; }
 
-        private ReactiveCommand<Window, Unit> _acceptSettingsCommand { get; }
-        private ReactiveCommand<Window, Unit> _cancelSettingsCommand { get; }
+        private readonly ReactiveCommand<Window, Unit> _acceptSettingsCommand;
+        private readonly ReactiveCommand<Window, Unit> _cancelSettingsCommand;
         public ICommand AcceptSettingsCommand => _acceptSettingsCommand;
 
         public ICommand CancelSettingsCommand => _cancelSettingsCommand;
